@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+
+using Nlp;
+
+namespace Nlp.Tagger
+{
+    /// <summary>
+    /// Offers as candidate tags the distinct pos values of the span's "wfs" wordforms whose ctag
+    /// equals the span's "ctag".
+    /// </summary>
+    public class MsdHypothesesGenerator:IHypothesesGenerator
+    {
+        public string[] getHypotheses(int index, object[] inputSequence, object[] additionalContext)
+        {
+            List<string> ret = new List<string>();
+
+            // The type must be exactly Span[]. Any other array, or a span without "wfs" or "ctag",
+            // yields no candidates.
+            if (additionalContext.GetType() == typeof(Span[]))
+            {
+                Span def = (Span)additionalContext[index];
+
+                if (def["wfs"] != null && def["ctag"] != null)
+                {
+                    foreach (Wordform wf in ((Wordform[])def["wfs"]))
+                    {
+                        if (wf.ctag == (string)def["ctag"] && !ret.Contains(wf.pos))
+                            ret.Add(wf.pos);
+                    }
+
+                    // When no wordform matches the ctag, every pos is offered, repeats included,
+                    // so the candidate list stays non-empty while wordforms exist.
+                    if (ret.Count == 0)
+                    {
+                        foreach (Wordform wf in ((Wordform[])def["wfs"]))
+                        {
+                            ret.Add(wf.pos);
+                        }
+                    }
+                }
+            }
+            return ret.ToArray();
+        }
+        
+    }
+}
