@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Context = Nlp.Annotation;
 
 namespace Nlp.Lexicon
 {
@@ -27,7 +28,7 @@ namespace Nlp.Lexicon
                     if (s["spelled"] != null && (bool)s["spelled"])
                     {
                         foreach (Wordform wf in wfs)
-                            if (wf.sel)
+                            if (wf.IsSelected)
                             {
                                 lemma = wf.lemma;
                                 break;
@@ -75,7 +76,7 @@ namespace Nlp.Lexicon
                     if (s["spelled"] != null && (bool)s["spelled"])
                     {
                         foreach (Wordform wf in wfs)
-                            if (wf.sel)
+                            if (wf.IsSelected)
                             {
                                 lemma = wf.lemma;
                                 break;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Context = Nlp.Annotation;
 using System.Text.RegularExpressions;
 
 using Nlp;
