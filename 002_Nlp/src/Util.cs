@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Text.RegularExpressions;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace Nlp
 {
@@ -100,6 +102,28 @@ namespace Nlp
                     spans[i][names[k]] = fields[k + 1];
             }
             return spans;
+        }
+
+        /// <summary>
+        /// The content of the named entry of the model archive, read with the password Tokenizer
+        /// reads the archive with; null when there is no such entry.
+        /// </summary>
+        public static Stream openZipEntry(byte[] archive, string name)
+        {
+            ZipInputStream zipInput = new ZipInputStream(new MemoryStream(archive));
+            zipInput.Password = "ZIP_PASSWORD_PLACEHOLDER";
+            ZipEntry entry;
+            while ((entry = zipInput.GetNextEntry()) != null)
+            {
+                if (entry.Name == name)
+                {
+                    MemoryStream content = new MemoryStream();
+                    zipInput.CopyTo(content);
+                    content.Position = 0;
+                    return content;
+                }
+            }
+            return null;
         }
     }
 }
