@@ -5,7 +5,6 @@ using Nlp.Tokenizer;
 using Nlp.Lexicon;
 using Nlp.Tagger;
 using Nlp.Speller;
-using Nlp.Diacritics;
 using System.Windows.Forms;
 using System.ComponentModel;
 

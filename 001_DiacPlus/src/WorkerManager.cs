@@ -8,7 +8,6 @@ using Nlp.Lexicon;
 using Nlp;
 using Nlp.Tagger;
 using Nlp.Speller;
-using Nlp.Diacritics;
 
 //Modul responsabil cu implementarea threadului paralel cu firul de executie principal al aplicatiei
 
