@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Nlp;
 
@@ -38,11 +39,12 @@ namespace DiacPlus
         /// </summary>
         public void populateTable(ResultContainer result)
         {
-            gridResults.Rows.Clear();
+            List<DataGridViewRow> rows = new List<DataGridViewRow>();
             foreach (Span span in result.Replaceables)
             {
                 Wordform[] wfs = (Wordform[])span["wfs"];
-                DataGridViewRow row = gridResults.Rows[gridResults.Rows.Add()];
+                DataGridViewRow row = new DataGridViewRow();
+                row.CreateCells(gridResults);
                 DataGridViewComboBoxCell spellings = (DataGridViewComboBoxCell)row.Cells[columnSpelling.Index];
                 string proposed = wfs[0].spelling;
                 foreach (Wordform wf in wfs)
@@ -56,7 +58,10 @@ namespace DiacPlus
                 row.Cells[columnWord.Index].Value = ((Word.Range)span["word-range"]).Text;
                 spellings.Value = proposed;
                 row.Tag = span;
+                rows.Add(row);
             }
+            gridResults.Rows.Clear();
+            gridResults.Rows.AddRange(rows.ToArray());
             labelStatus.Text = String.Format("{0} cuvinte în {1} propoziţii", result.Replaceables.Count, result.Sentcount);
         }
 
