@@ -29,11 +29,12 @@ namespace Nlp.Lexicon
                 wf.lemma = Util.normalizeDiac(fields[1]);
                 wf.ctag = fields[3];
                 wf.occurence = ulong.Parse(fields[4]);
+                string key = Key(wf.spelling);
                 WordformList list;
-                if (!entries.TryGetValue(Key(wf.spelling), out list))
+                if (!entries.TryGetValue(key, out list))
                 {
                     list = new WordformList();
-                    entries.Add(Key(wf.spelling), list);
+                    entries.Add(key, list);
                 }
                 list.Add(wf);
             }
