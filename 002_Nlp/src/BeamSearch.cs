@@ -42,12 +42,13 @@ namespace Nlp
             prev.Add(new Sequence());
             for (int i = 0; i < inputs.Length; i++)
             {
+                List<int> candidates = Candidates(getHypotheses(i, inputs, additionalContext));
                 for (int n = 0; n < mSize && !prev.IsEmpty; n++)
                 {
                     Sequence top = prev.Extract();
                     string[] context = mContextGenerator.GetContext(i, inputs, top.Outcomes.ToArray(), additionalContext);
                     double[] scores = Evaluate(context);
-                    foreach (int outcome in Candidates(getHypotheses(i, inputs, additionalContext)))
+                    foreach (int outcome in candidates)
                         next.Add(new Sequence(top, mModel.GetOutcomeName(outcome), scores[outcome]));
                 }
                 prev.Clear();
