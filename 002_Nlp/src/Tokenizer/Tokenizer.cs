@@ -381,7 +381,6 @@ namespace Nlp.Tokenizer
                     spans.Insert(start - 1, span);
                     Debug.WriteLine(span.Text);
                     prev = span;
-                    start += 2;
                 }
                 else
                 {
