@@ -158,8 +158,11 @@ namespace Tests
             DataGridView grid = Find<DataGridView>("gridResults");
             Ui(() =>
             {
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.BeginEdit(false);
+                ((ComboBox)grid.EditingControl).SelectedItem = "Faţa";
+                grid.CurrentCell = grid.Rows[0].Cells[0];
                 grid.Rows[0].Cells[0].Value = true;
-                grid.Rows[0].Cells[2].Value = "Faţa";
                 for (int i = 1; i < grid.Rows.Count - 1; i++)
                     grid.Rows[i].Cells[0].Value = false;
                 Find<Button>("buttonReplace").PerformClick();

@@ -16,6 +16,9 @@ namespace DiacPlus
         {
             InitializeComponent();
             this.manager = manager;
+            // Under Mono the first edit of a spelling cell asks for a binding context, and the
+            // window's, made then, ends that edit with an empty spelling: the pane has its own.
+            BindingContext = new BindingContext();
         }
 
         public void updateProgress(int percent, ProgressUserState state)
