@@ -187,6 +187,7 @@ namespace Tests
             Assert.Null(result);
             Assert.Empty(Rows());
             Assert.True(Ui(() => Find<Button>("buttonReplace").Visible));
+            Assert.Equal("Căutarea a fost oprită", Ui(() => Find<Label>("labelStatus").Text));
             Assert.InRange(Ui(() => Find<ProgressBar>("progressBar").Value), 1, 99);
         }
     }

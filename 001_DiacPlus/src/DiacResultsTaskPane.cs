@@ -27,6 +27,11 @@ namespace DiacPlus
             labelStatus.Text = (state == ProgressUserState.Loading) ? "Se încarcă modelele..." : "Se caută...";
         }
 
+        public void showStopped()
+        {
+            labelStatus.Text = "Căutarea a fost oprită";
+        }
+
         /// <summary>
         /// While a search runs only the stop button shows; afterwards only the replace button.
         /// </summary>

@@ -50,11 +50,15 @@ namespace DiacPlus
         {
             resultpane.isCalculating(false);
             // Null when the run was cancelled or the search caught an exception; the table is then
-            // left unchanged.
+            // left unchanged and the status line says that the search stopped.
             ResultContainer result = (ResultContainer)e.Result;
             if (result != null)
             {
                 resultpane.populateTable(result);
+            }
+            else
+            {
+                resultpane.showStopped();
             }
         }
 
