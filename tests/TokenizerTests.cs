@@ -28,12 +28,12 @@ namespace Tests
         [Fact]
         public void ListsFromFolderArchiveFileAndMemoryGiveTheSameTokens()
         {
-            const string text = "Dl. Popescu s-a dus la Baia Mare cu <b>prietena</b> lui spre nord-vest şi sud-est...";
+            const string text = "Dl. Popescu s-a dus la Baia Mare? cu <b>prietena</b> lui ' spre nord-vest şi sud-est...";
             byte[] archive = TestFiles.Zip(Lists);
             string archiveFile = Path.Combine(TestFiles.NewFolder(), "lists.zip");
             File.WriteAllBytes(archiveFile, archive);
 
-            string[] expected = { "Dl.", "Popescu", "s-a", "dus", "la", "Baia Mare", "cu", "prietena", "lui", "spre", "nord-vest", "şi", "sud-est", "..." };
+            string[] expected = { "Dl.", "Popescu", "s-a", "dus", "la", "Baia Mare", "?", "cu", "prietena", "lui", "'", "spre", "nord-vest", "şi", "sud-est", "..." };
             foreach (Tokenizer tokenizer in new[] { new Tokenizer(ListFolder()), new Tokenizer(archiveFile), new Tokenizer(archive, false) })
             {
                 Span[] spans = tokenizer.Tokenize(text);

@@ -331,12 +331,13 @@ namespace Nlp.Tokenizer
                 }
                 else if (state == TokStates.HYPHEN || state == TokStates.QUOTE)
                 {
-                    // A hyphen or apostrophe next to a letter or digit stays in the running token.
+                    // A hyphen or apostrophe next to a letter or digit stays in the running token;
+                    // one standing alone ends it and is kept as its last character.
                     if (nextState != TokStates.WORD && prevState != TokStates.WORD)
                     {
-                        Span span = new Span(text.Substring(lastEnd, start - lastEnd));
+                        Span span = new Span(text.Substring(lastEnd, start - lastEnd + 1));
                         span.Index = lastEnd;
-                        span.Length = start - lastEnd;
+                        span.Length = start - lastEnd + 1;
                         spans.Add(span);
                         start++;
                         lastEnd = start;
@@ -345,9 +346,11 @@ namespace Nlp.Tokenizer
                 }
                 else
                 {
-                    Span span = new Span(text.Substring(lastEnd, start - lastEnd));
+                    // A character missing from the char list ends the running token and is kept
+                    // as its last character, as a word takes in what was skipped before it.
+                    Span span = new Span(text.Substring(lastEnd, start - lastEnd + 1));
                     span.Index = lastEnd;
-                    span.Length = start - lastEnd;
+                    span.Length = start - lastEnd + 1;
                     spans.Add(span);
                     start++;
                     lastEnd = start;
