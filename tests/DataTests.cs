@@ -15,9 +15,10 @@ namespace Tests
         public void PosLookupListGivesTheTagsOfAWord()
         {
             string file = Path.Combine(TestFiles.NewFolder(), "lookup");
-            File.WriteAllText(file, "casa Ncfsrn Ncfsry\nmerge\tVmip3s\n");
+            File.WriteAllText(file, "casa Ncfsrn Ncfsry\nmerge\tVmip3s\nfată+ Ncfsrn\n");
             Assert.Equal(new[] { "Ncfsrn", "Ncfsry" }, new PosLookupList(file).GetTags("casa"));
             Assert.Null(new PosLookupList(file).GetTags("Casa"));
+            Assert.Equal(new[] { "Ncfsrn" }, new PosLookupList(file).GetTags("fată+"));
             Assert.Equal(new[] { "Vmip3s" }, new PosLookupList(file, false).GetTags("Merge"));
         }
 

@@ -16,10 +16,10 @@ namespace Nlp.Tagger
         }
 
         /// <summary>
-        /// The file is read as UTF-7.
+        /// The file is read as UTF-8.
         /// </summary>
         public PosLookupList(string file, bool caseSensitive)
-            : this(new StreamReader(file, Encoding.UTF7), caseSensitive)
+            : this(new StreamReader(file, Encoding.UTF8), caseSensitive)
         {
         }
 
@@ -41,6 +41,8 @@ namespace Nlp.Tagger
                 }
                 mDictionary[tokens[0]] = posTags;
             }
+            // The reader has been read to its end, so it is closed here.
+            reader.Close();
         }
 
         public virtual string[] GetTags(string word)
