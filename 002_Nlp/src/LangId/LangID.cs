@@ -55,20 +55,21 @@ namespace Nlp.LangId
         /// <summary>
         /// Each non-blank line holds a code, a tab, then the English name, a tab and the native
         /// name, which identifyLanguage splits apart. A line without a tab gives IndexOf -1, and
-        /// Substring throws. A repeated code throws on Add.
+        /// Substring throws. A repeated code throws on Add. The file is closed either way.
         /// </summary>
         private void loadLangMap(string p)
         {
-            StreamReader sr = new StreamReader(p, Encoding.UTF8);
-            string line;
-            while ((line = sr.ReadLine()) != null)
+            using (StreamReader sr = new StreamReader(p, Encoding.UTF8))
             {
-                line = line.Trim();
-                if (line.Length == 0) continue;
-                int p1 = line.Trim().IndexOf("\t");
-                langs.Add(line.Substring(0, p1), line.Substring(p1 + 1));
+                string line;
+                while ((line = sr.ReadLine()) != null)
+                {
+                    line = line.Trim();
+                    if (line.Length == 0) continue;
+                    int p1 = line.Trim().IndexOf("\t");
+                    langs.Add(line.Substring(0, p1), line.Substring(p1 + 1));
+                }
             }
-            sr.Close();
         }
 
 
@@ -156,10 +157,10 @@ namespace Nlp.LangId
                             _entitiesMap.Add(p[2], p[0]);
                         }
                     }
-                    else
+                    else if (p.Length > 4)
                     {
-                        // Every other field count, including fewer than three, takes this branch.
-                        // It reads fields 1 to 3.
+                        // Five or more fields: fields 1 to 3 are spellings. Lines with fewer than
+                        // three fields, blank ones included, are skipped.
                         if (!_entitiesMap.ContainsKey(p[1]))
                         {
                             _entitiesMap.Add(p[1], p[0]);
@@ -342,22 +343,23 @@ namespace Nlp.LangId
         /// <param name="rare">if it is a file for rare languages</param>
         private void loadModels(string langModelFileName, bool rare)
         {
-            BinaryReader rdr = new BinaryReader(new FileStream(langModelFileName, FileMode.Open, FileAccess.Read), Encoding.UTF8);
-            if (!rare)
+            using (BinaryReader rdr = new BinaryReader(new FileStream(langModelFileName, FileMode.Open, FileAccess.Read), Encoding.UTF8))
             {
-                //the first is languages_pref
-                languages_pref_Zipped = loadData(rdr);
-                // The three tables are read in the order saveModels writes them.
-                languages_suff_Zipped = loadData(rdr);
-                languages_small_Zipped = loadData(rdr);
+                if (!rare)
+                {
+                    //the first is languages_pref
+                    languages_pref_Zipped = loadData(rdr);
+                    // The three tables are read in the order saveModels writes them.
+                    languages_suff_Zipped = loadData(rdr);
+                    languages_small_Zipped = loadData(rdr);
+                }
+                else
+                {
+                    rare_languages_pref_Zipped = loadData(rdr);
+                    rare_languages_suff_Zipped = loadData(rdr);
+                    rare_languages_small_Zipped = loadData(rdr);
+                }
             }
-            else
-            {
-                rare_languages_pref_Zipped = loadData(rdr);
-                rare_languages_suff_Zipped = loadData(rdr);
-                rare_languages_small_Zipped = loadData(rdr);
-            }
-            rdr.Close();
         }
 
         private static Dictionary<string, string> loadData(BinaryReader rdr)
@@ -425,10 +427,10 @@ namespace Nlp.LangId
             System.IO.Compression.GZipStream gss = new System.IO.Compression.GZipStream(fs, System.IO.Compression.CompressionMode.Compress);
             StreamWriter sw = new StreamWriter(gss);
             sw.Write(text);
-            // The writer is closed before the buffer is read, so the gzip stream has flushed all
-            // of its output.
+            // The writer is closed before the bytes are read, so the gzip stream has flushed all
+            // of its output. ToArray takes only the written bytes, not the buffer's unused tail.
             sw.Close();
-            return Convert.ToBase64String(fs.GetBuffer());
+            return Convert.ToBase64String(fs.ToArray());
         }
 
         /// <summary>
@@ -453,13 +455,16 @@ namespace Nlp.LangId
                 languages_suff_Zipped.Clear();
                 languages_small_Zipped.Clear();
                 // Each file has its own try block, so a failure in one leaves the other loadable.
-                // Any exception is reported as "not found". If a later table fails to read, tables
-                // already read in that file stay assigned while the later ones stay empty.
+                // A file that fails to read is reported with its error and leaves all three of its
+                // tables empty, so no language is scored from part of its tables.
                 loadModels(langModelFileName, false);
             }
-            catch
+            catch (Exception e)
             {
-                Console.WriteLine("Language Models file not found");
+                languages_pref_Zipped.Clear();
+                languages_suff_Zipped.Clear();
+                languages_small_Zipped.Clear();
+                Console.WriteLine("Language Models file could not be read: " + e.Message);
             }
             try
             {
@@ -468,9 +473,12 @@ namespace Nlp.LangId
                 rare_languages_small_Zipped.Clear();
                 loadModels(rareLangModelFileName, true);
             }
-            catch
+            catch (Exception e)
             {
-                Console.WriteLine("Rare Language Models file not found");
+                rare_languages_pref_Zipped.Clear();
+                rare_languages_suff_Zipped.Clear();
+                rare_languages_small_Zipped.Clear();
+                Console.WriteLine("Rare Language Models file could not be read: " + e.Message);
             }
         }
 
@@ -532,9 +540,9 @@ namespace Nlp.LangId
             // last.
             Array.Sort(values,keys);
 
-            // Certainty is best / (best + second). Scores 0.3 and 0.1 give 75. This needs at least
-            // two scored languages, and when both top scores are 0 the result is 0.
-            double solid = values[scores.Count - 1] + values[scores.Count - 2];
+            // Certainty is best / (best + second). Scores 0.3 and 0.1 give 75. A single scored
+            // language has no second and counts it as 0. When both top scores are 0 the result is 0.
+            double solid = values[scores.Count - 1] + (scores.Count > 1 ? values[scores.Count - 2] : 0);
             if (solid != 0) solid = values[scores.Count - 1] / solid;
             // The lower-cased code must exist in the map from languages.txt, or the lookup throws.
             string languageId = keys[scores.Count - 1].ToLower();
