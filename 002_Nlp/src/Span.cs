@@ -49,10 +49,10 @@ namespace Nlp
                 foreach (KeyValuePair<string, object> kvp in annotations)
                 {
                     // Only string and double values are printed, doubles with two decimals. Values
-                    // of other types are left out.
-                    if (typeof(string) == kvp.Value.GetType())
+                    // of other types, and null ones, are left out.
+                    if (kvp.Value is string)
                         ret.AppendFormat("[{0}:{1}]", kvp.Key, kvp.Value);
-                    else if (typeof(double) == kvp.Value.GetType())
+                    else if (kvp.Value is double)
                         ret.AppendFormat("[{0}:{1:f2}]", kvp.Key, kvp.Value);
                 }
             }

@@ -96,8 +96,11 @@ namespace Nlp.Tagger
         public static GisModel TrainModel(string trainingFile, IPosContextGenerator contextGenerator, int iterations, int cutoff)
         {
             // For training, field 0 of each token is the wordform and field 2 is the tag.
-            ITrainingEventReader reader = new FactoredEventReader(new StreamReader(trainingFile, Encoding.UTF8), contextGenerator,0,2);
-            return Train(reader, iterations, cutoff);
+            using (StreamReader file = new StreamReader(trainingFile, Encoding.UTF8))
+            {
+                ITrainingEventReader reader = new FactoredEventReader(file, contextGenerator,0,2);
+                return Train(reader, iterations, cutoff);
+            }
         }
 
         public static GisModel Train(ITrainingEventReader eventStream, int iterations, int cut)
