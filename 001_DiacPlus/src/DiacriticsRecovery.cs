@@ -42,7 +42,7 @@ namespace DiacPlus
 
         /// <summary>
         /// Returns null when cancelled or when any exception is thrown, so the caller never gets
-        /// partial results.
+        /// partial results. An exception's message is shown to the user first.
         /// </summary>
         internal ResultContainer getResult()
         {
@@ -129,8 +129,9 @@ namespace DiacPlus
                 return results;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Diac+");
             }
 
             return null;
