@@ -108,7 +108,7 @@ namespace DiacPlus
                         }
                     }
                     //update progres
-                    int curProg = (int)(((double)i / (double)sentcount) * 100);
+                    int curProg = (int)((double)i / sentcount * 100);
                     // Progress is reported only when the whole percentage changes, so at most 100
                     // search reports are sent. For example, i = 3 and sentcount = 200 give 1.
                     // Cancellation is checked only on these reports.

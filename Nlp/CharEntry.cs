@@ -128,9 +128,9 @@ namespace Nlp
                     cur = cur[c];
                 else
                 {
-                    CharEntry discard = new CharEntry();
-                    cur.Add(c, discard);
-                    cur = discard;
+                    CharEntry child = new CharEntry();
+                    cur.Add(c, child);
+                    cur = child;
                 }
             }
             if (cur.category != null)

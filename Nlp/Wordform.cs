@@ -82,10 +82,10 @@ namespace Nlp
         /// </summary>
         public Wordform(SerializationInfo info, StreamingContext context)
         {
-            _spelling = (string)info.GetString("s");
-            _pos = (string)info.GetString("p");
-            _lemma = (string)info.GetString("l");
-            _occurence = (ulong)info.GetUInt64("o");
+            _spelling = info.GetString("s");
+            _pos = info.GetString("p");
+            _lemma = info.GetString("l");
+            _occurence = info.GetUInt64("o");
 
         }
 
@@ -101,7 +101,7 @@ namespace Nlp
             clone.IsSelected = this.IsSelected;
             clone.IsUnknown = this.IsUnknown;
 
-            return (object)clone;
+            return clone;
         }
 
         /// <summary>

@@ -41,8 +41,8 @@ namespace Nlp
             counter--;
             while (counter >= 0)
             {
-                Wordform x = (Wordform)info.GetValue(String.Format("w{0}", counter), typeof(Wordform));
-                wfs.AddLast(x);
+                Wordform wf = (Wordform)info.GetValue(String.Format("w{0}", counter), typeof(Wordform));
+                wfs.AddLast(wf);
                 counter--;
             }
         }

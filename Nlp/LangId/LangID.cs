@@ -57,9 +57,9 @@ namespace Nlp.LangId
         /// name, which identifyLanguage splits apart. A line without a tab gives IndexOf -1, and
         /// Substring throws. A repeated code throws on Add. The file is closed either way.
         /// </summary>
-        private void loadLangMap(string p)
+        private void loadLangMap(string fileName)
         {
-            using (StreamReader sr = new StreamReader(p, Encoding.UTF8))
+            using (StreamReader sr = new StreamReader(fileName, Encoding.UTF8))
             {
                 string line;
                 while ((line = sr.ReadLine()) != null)
@@ -197,11 +197,11 @@ namespace Nlp.LangId
             ref Dictionary<string, double> prefixes, ref Dictionary<string, double> suffixes, ref Dictionary<string, double> smalls)
         {
             //replace HTML &ssdd; Entities:
-            Regex testRe = new Regex("&.+?;", RegexOptions.CultureInvariant);
+            Regex entityRe = new Regex("&.+?;", RegexOptions.CultureInvariant);
             // Entities are replaced before words are split, so a decoded letter joins the word
             // around it.
-            MatchCollection testMatches = testRe.Matches(text);
-            foreach (Match m in testMatches)
+            MatchCollection entityMatches = entityRe.Matches(text);
+            foreach (Match m in entityMatches)
             {
                 if (entitiesMap.ContainsKey(m.Value))
                 {
@@ -258,9 +258,7 @@ namespace Nlp.LangId
             // dictionary entries.
             List<string> keys = new List<string>();
             double suma = 0;
-            string key;
-            foreach(string k in dict.Keys) {
-                key = (string)k;
+            foreach(string key in dict.Keys) {
                 if (train)
                 {
                     // In training, counts of 2 or less are dropped and excluded from the sum. For
@@ -281,9 +279,8 @@ namespace Nlp.LangId
             // left unchanged, still holding raw counts.
             if (suma > 0)
             {
-                foreach (string k in keys)
+                foreach (string key in keys)
                 {
-                    key = (string)k;
                     if (train)
                     {
                         if (dict[key] > 2)
@@ -324,13 +321,10 @@ namespace Nlp.LangId
         private static void saveData(Dictionary<string, Dictionary<string, double>> data, BinaryWriter wrt)
         {
             //first the nr of entries and then the key, value pairs (key - a string repr. language, value a string repr a dictionary
-            wrt.Write(((Dictionary<string, Dictionary<string, double>>)data).Count);
-            string val, zipped;
-            foreach(string k in ((Dictionary<string, Dictionary<string, double>>)data).Keys) {
+            wrt.Write(data.Count);
+            foreach(string k in data.Keys) {
                 wrt.Write(k);
-                val = toString(data[k]);
-                zipped = compress(val);
-                wrt.Write(zipped);
+                wrt.Write(compress(toString(data[k])));
             }
         }
 
@@ -389,7 +383,7 @@ namespace Nlp.LangId
             // and fromString must parse with the same culture. Word keys contain no spaces.
             StringBuilder prefs = new StringBuilder();
             NumberFormatInfo numfo = new CultureInfo("ro-ro").NumberFormat;
-            foreach(string key in ((Dictionary<string,double>)dictionary).Keys) {
+            foreach(string key in dictionary.Keys) {
                 prefs.Append(key + "|" + dictionary[key].ToString(numfo) + " ");
             }
             return prefs.ToString().Trim();
@@ -440,11 +434,10 @@ namespace Nlp.LangId
         /// <returns>the uncompressed string</returns>
         private static string decompress(string text)
         {
-            byte[] temp = Convert.FromBase64String(text);
-            MemoryStream fs = new MemoryStream( temp );
+            MemoryStream fs = new MemoryStream(Convert.FromBase64String(text));
             System.IO.Compression.GZipStream gss = new System.IO.Compression.GZipStream(fs, System.IO.Compression.CompressionMode.Decompress);
-            StreamReader sw = new StreamReader(gss);
-            return sw.ReadToEnd();
+            StreamReader sr = new StreamReader(gss);
+            return sr.ReadToEnd();
         }
 
         private void loadModels(string langModelFileName, string rareLangModelFileName)
@@ -500,14 +493,12 @@ namespace Nlp.LangId
             countsToPercentage(ref smalls, false);
 
             Dictionary<string, double> scores = new Dictionary<string, double>();
-            string lng;
             double prefScore=0, suffScore=0, smallScore=0, lngScore=0;
             if (classic_languages)
             {
                 // Every model table is decompressed and parsed again on each call, once per
                 // language.
-                foreach(string key in languages_pref_Zipped.Keys) {
-                    lng = key;
+                foreach(string lng in languages_pref_Zipped.Keys) {
                     //compute the scores for every language
                     prefScore = compare(ref prefixes, fromString(decompress(languages_pref_Zipped[lng])));
                     suffScore = compare(ref suffixes, fromString(decompress(languages_suff_Zipped[lng])));
@@ -518,8 +509,7 @@ namespace Nlp.LangId
             }
             if (rare_languages)
             {
-                foreach(string key in rare_languages_pref_Zipped.Keys) {
-                    lng = key;
+                foreach(string lng in rare_languages_pref_Zipped.Keys) {
                     //compute the scores for every language
                     prefScore = compare(ref prefixes, fromString(decompress(rare_languages_pref_Zipped[lng])));
                     suffScore = compare(ref suffixes, fromString(decompress(rare_languages_suff_Zipped[lng])));
@@ -542,11 +532,11 @@ namespace Nlp.LangId
 
             // Certainty is best / (best + second). Scores 0.3 and 0.1 give 75. A single scored
             // language has no second and counts it as 0. When both top scores are 0 the result is 0.
-            double solid = values[scores.Count - 1] + (scores.Count > 1 ? values[scores.Count - 2] : 0);
-            if (solid != 0) solid = values[scores.Count - 1] / solid;
+            double certainty = values[scores.Count - 1] + (scores.Count > 1 ? values[scores.Count - 2] : 0);
+            if (certainty != 0) certainty = values[scores.Count - 1] / certainty;
             // The lower-cased code must exist in the map from languages.txt, or the lookup throws.
             string languageId = keys[scores.Count - 1].ToLower();
-            LangIDResult result = new LangIDResult(languageId, solid * 100);
+            LangIDResult result = new LangIDResult(languageId, certainty * 100);
             string[] p  = langs[languageId].Split('\t');
             result.LanguageEn = p[0];
             result.LanguageNative = p[1];
@@ -564,7 +554,7 @@ namespace Nlp.LangId
             double result = 0;
             int found = 0;
             //count how many found
-            foreach(string key in ((Dictionary<string,double>)given).Keys) {
+            foreach(string key in given.Keys) {
                 if (dictionary.ContainsKey(key))
                 {
                     // Each shared key adds the model's weight, reduced by how far the text's share
@@ -574,7 +564,7 @@ namespace Nlp.LangId
                 }
             }
             //normalize the result:
-            if (given.Count > 0) result = System.Math.Pow(((double)found/(double)given.Count), 4) *result;
+            if (given.Count > 0) result = System.Math.Pow((double)found / given.Count, 4) *result;
             else result = 0;
 
             return result;

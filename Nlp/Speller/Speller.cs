@@ -107,7 +107,7 @@ namespace Nlp.Speller
                             // A choice is made only with a single candidate, or when exactly one
                             // candidate has nonzero occurence. E.g. occurences 0, 5, 0 select the
                             // second; 3, 5 select none.
-                            bool chosen = (n == 1 || wfs.Length == 1) ? true : false;
+                            bool chosen = n == 1 || wfs.Length == 1;
                             if (chosen)
                             {
                                 if (wfs.Length == 1)
@@ -274,7 +274,6 @@ namespace Nlp.Speller
         /// </summary>
         public static string matchCasing(string reference, string word)
         {
-            string ret;
             char[] wordChars = word.ToCharArray();
             char[] referenceChars = reference.ToCharArray();
 
@@ -288,8 +287,7 @@ namespace Nlp.Speller
                         wordChars[i] = char.ToUpperInvariant(wordChars[i]);
                 }
             }
-            ret = new string(wordChars);
-            return ret;
+            return new string(wordChars);
         }
 
         Regex anaFilterRegex = new Regex(@"^[MYXNA]|^Rg|^Vm", RegexOptions.Compiled);

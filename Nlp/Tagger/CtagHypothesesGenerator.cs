@@ -16,11 +16,11 @@ namespace Nlp.Tagger
 
             if (additionalContext.GetType() == typeof(Span[]))
             {
-                Span def = (Span)additionalContext[index];
+                Span span = (Span)additionalContext[index];
 
-                if (def["wfs"] != null)
+                if (span["wfs"] != null)
                 {
-                    foreach (Wordform wf in ((Wordform[])def["wfs"]))
+                    foreach (Wordform wf in ((Wordform[])span["wfs"]))
                     {
                         if (!ret.Contains(wf.ctag))
                             ret.Add(wf.ctag);

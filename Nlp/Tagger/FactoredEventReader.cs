@@ -12,7 +12,7 @@ namespace Nlp.Tagger
     /// </summary>
     public class FactoredEventReader : ITrainingEventReader
     {
-        char[] sepparators = new char[] { '|' };
+        char[] separators = new char[] { '|' };
         private TextReader mTextReader;
         private IPosContextGenerator mContextGenerator;
 
@@ -50,7 +50,7 @@ namespace Nlp.Tagger
             List<string> tags = new List<string>();
             foreach (string token in tokens)
             {
-                string[] tokenData = token.Split(sepparators);
+                string[] tokenData = token.Split(separators);
                 wfs.Add(tokenData[mWfFactor]);
                 tags.Add(tokenData[mTagFactor]);
             }

@@ -19,13 +19,13 @@ namespace Nlp.Tagger
             // yields no candidates.
             if (additionalContext.GetType() == typeof(Span[]))
             {
-                Span def = (Span)additionalContext[index];
+                Span span = (Span)additionalContext[index];
 
-                if (def["wfs"] != null && def["ctag"] != null)
+                if (span["wfs"] != null && span["ctag"] != null)
                 {
-                    foreach (Wordform wf in ((Wordform[])def["wfs"]))
+                    foreach (Wordform wf in ((Wordform[])span["wfs"]))
                     {
-                        if (wf.ctag == (string)def["ctag"] && !ret.Contains(wf.pos))
+                        if (wf.ctag == (string)span["ctag"] && !ret.Contains(wf.pos))
                             ret.Add(wf.pos);
                     }
 
@@ -33,7 +33,7 @@ namespace Nlp.Tagger
                     // so the candidate list stays non-empty while wordforms exist.
                     if (ret.Count == 0)
                     {
-                        foreach (Wordform wf in ((Wordform[])def["wfs"]))
+                        foreach (Wordform wf in ((Wordform[])span["wfs"]))
                         {
                             ret.Add(wf.pos);
                         }

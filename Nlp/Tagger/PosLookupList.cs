@@ -32,8 +32,7 @@ namespace Nlp.Tagger
             // one, and a blank line stores an empty word with no tags.
             for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
             {
-                string temp = line.Trim();
-                string[] tokens = temp.Split(new char[] { ' ', '\t' });
+                string[] tokens = line.Trim().Split(new char[] { ' ', '\t' });
                 string[] posTags = new string[tokens.Length - 1];
                 for (int i = 0, t = tokens.Length - 1; i < t; i++)
                 {

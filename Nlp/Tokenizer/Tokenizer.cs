@@ -266,11 +266,9 @@ namespace Nlp.Tokenizer
             // character by character, so an index into lowerText is also an index into text.
             string lowerText = text.ToLowerInvariant();
             TokStates state = TokStates.OTHER;
-            char c;
             TokStates prevState, nextState;
             while (start < text.Length)
             {
-                c = text[start];
                 state = GetState(text, start);
 
                 // see if it's a char regexp match
@@ -395,9 +393,8 @@ namespace Nlp.Tokenizer
             // match more complex non-regex tokens
             List<Span> finalSpans = new List<Span>();
             List<string> tokens = new List<string>();
-            foreach (Span t in spans)
+            foreach (Span span in spans)
             {
-                Span span = t;
                 // Terms were lowercased when loaded, so comparing lowercased tokens makes the
                 // match case-insensitive.
                 tokens.Add(span.Text.ToLowerInvariant());

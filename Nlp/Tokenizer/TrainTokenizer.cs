@@ -15,8 +15,7 @@ namespace Nlp.Tokenizer
             Span[] spans = new Span[tokens.Length];
             for (int i = 0; i < tokens.Length; i++)
             {
-                string token = tokens[i];
-                string[] temp = token.Split('/');
+                string[] temp = tokens[i].Split('/');
                 spans[i] = new Span(temp[0].Replace("_", " "));
             }
 
